@@ -285,9 +285,9 @@ public class GameManager4 : MonoBehaviour {
 	{
 		int i=GetCurrentLevelFromPrefs();
 		i++;
-		// Progress key for this mode. It differs from "rbtlvlcomplate3", but "High Score" is
-		// shared with GameManager3.
-		PlayerPrefs.SetInt("rbtlvlcomplate",i);
+		// Progress key for this mode. It differs from the other modes' keys, but "High Score" is
+		// shared with them.
+		PlayerPrefs.SetInt("rbtlvlcomplate4",i);
 		highScore = highScore + PlayerPrefs.GetInt("High Score", highScore);
 		PlayerPrefs.SetInt("High Score", highScore);
 		AdMob.ShowInterstitialAd();
@@ -315,7 +315,7 @@ public class GameManager4 : MonoBehaviour {
 		
 		// Read the number saved in prefs
 
-		int levelNumber = PlayerPrefs.GetInt ("rbtlvlcomplate", 1);
+		int levelNumber = PlayerPrefs.GetInt ("rbtlvlcomplate4", 1);
 		highScore = PlayerPrefs.GetInt("High Score", highScore);
 		
 		if (levelNumber == 0)
