@@ -182,9 +182,9 @@ public class GameManager2 : MonoBehaviour
 		int currentLevel = GetCurrentLevelFromPrefs();
 		currentLevel++;
 		PlayerPrefs.SetInt("rbtlvlcomplate2", currentLevel);
-		// This reads the stored high score, adds it to the in-memory value and writes the sum
-		// back.
-		highScore += PlayerPrefs.GetInt("High Score", highScore);  											// load the high score		
+		// highScore was just reloaded from the stored value, so this adds the round's score to it
+		// and writes the sum back.
+		highScore += currentScore2;
 		PlayerPrefs.SetInt("High Score", highScore);    
 		AdMob.ShowInterstitialAd();		
 		Application.LoadLevel("WinLevel2");		
@@ -245,10 +245,12 @@ public class GameManager2 : MonoBehaviour
 			waitTime = waitTime - Time.deltaTime;
 			if(isStarFailLevel && waitTime <=0)
 			{
+				isStarFailLevel = false;
 				FailedLevel();
 			}
 			if(isStartWinLevel && waitTime <=0)
 			{
+				isStartWinLevel = false;
 				CompleteLevel();
 			}
 		}

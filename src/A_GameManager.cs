@@ -184,9 +184,9 @@ public class GameManager : MonoBehaviour
 		int currentLevel = GetCurrentLevelFromPrefs();
 		currentLevel++;
 		PlayerPrefs.SetInt("rbtlvlcomplate", currentLevel);
-		// This reads the stored high score, adds it to the in-memory value and writes the sum
-		// back.
-		highScore += PlayerPrefs.GetInt("High Score", highScore);  											// load the high score		
+		// highScore was just reloaded from the stored value, so this adds the round's score to it
+		// and writes the sum back.
+		highScore += currentScore;
 		PlayerPrefs.SetInt("High Score", highScore);    
 		// The ad request comes before the scene load, so it is issued while this scene is still
 		// active.
@@ -258,10 +258,12 @@ public class GameManager : MonoBehaviour
 			waitTime = waitTime - Time.deltaTime;
 			if(isStarFailLevel && waitTime <=0)
 			{
+				isStarFailLevel = false;
 				FailedLevel();
 			}
 			if(isStartWinLevel && waitTime <=0)
 			{
+				isStartWinLevel = false;
 				CompleteLevel();
 			}
 		}

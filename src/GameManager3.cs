@@ -36,7 +36,7 @@ public class GameManager3 : MonoBehaviour {
 			EnemyIdleTime=10,
 			EnemySpeed=3.6f,
 			PlayerPosition=new Vector3(369,1.5f,100),
-			SpawnerPosition=new Vector3(400,2f),
+			SpawnerPosition=new Vector3(400,2f,100),
 		},
 		new LevelProperty3()
 		{
@@ -298,7 +298,7 @@ public class GameManager3 : MonoBehaviour {
 		// This key must match the one read in GetCurrentLevelFromPrefs, and it is separate from
 		// GameManager4's key.
 		PlayerPrefs.SetInt("rbtlvlcomplate3",i);
-		highScore = highScore + PlayerPrefs.GetInt("High Score", highScore);
+		highScore = highScore + currentScore3;
 		PlayerPrefs.SetInt("High Score", highScore);
 		AdMob.ShowInterstitialAd();
 		Application.LoadLevel("WinLevel3");
@@ -371,11 +371,13 @@ public class GameManager3 : MonoBehaviour {
 			waitTime -= Time.deltaTime;
 			if(isStarFailLevel && waitTime <= 0f)
 			{
+				isStarFailLevel = false;
 				this.FailedLevel();
 			}
 			
 			if(isStartWinLevel && waitTime <= 0f)
 			{
+				isStartWinLevel = false;
 				this.CompleteLevel();
 			}
 		}

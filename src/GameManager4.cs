@@ -288,7 +288,7 @@ public class GameManager4 : MonoBehaviour {
 		// Progress key for this mode. It differs from the other modes' keys, but "High Score" is
 		// shared with them.
 		PlayerPrefs.SetInt("rbtlvlcomplate4",i);
-		highScore = highScore + PlayerPrefs.GetInt("High Score", highScore);
+		highScore = highScore + currentScore4;
 		PlayerPrefs.SetInt("High Score", highScore);
 		AdMob.ShowInterstitialAd();
 		Application.LoadLevel("WinLevel4");
@@ -359,11 +359,13 @@ public class GameManager4 : MonoBehaviour {
 			waitTime -= Time.deltaTime;
 			if(isStarFailLevel && waitTime <= 0f)
 			{
+				isStarFailLevel = false;
 				this.FailedLevel();
 			}
 			
 			if(isStartWinLevel && waitTime <= 0f)
 			{
+				isStartWinLevel = false;
 				this.CompleteLevel();
 			}
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,20 @@ public class GameTests : IDisposable
 		return console.ToString();
 	}
 
+	// A slow frame: the engine runs several fixed steps before a scene that one of them loads
+	// replaces this one.
+	static void SlowFrame(int fixedSteps)
+	{
+		for (int step = 1; step < fixedSteps; step++)
+			Program.Send("FixedUpdate");
+		Program.Frame();
+	}
+
+	int Ads()
+	{
+		return Regex.Matches(console.ToString(), "ad: AdMob interstitial").Count;
+	}
+
 	[Fact]
 	public void RoundStartsFromTheSavedLevelAndTheHudShowsIt()
 	{
@@ -57,16 +72,17 @@ public class GameTests : IDisposable
 	public void WinSavesTheNextLevelUnderTheModesKeyAfterTheWait(int mode, string level, string winScene)
 	{
 		PlayerPrefs.SetInt(Keys[mode], 1);
+		PlayerPrefs.SetInt("High Score", 5);
 		Program.Load(level);
 		Program.Hunt();
 		Program.Wait(1f);
 		Assert.Equal(level, Application.loadedLevelName);
 		Assert.DoesNotContain("ad:", console.ToString());
 
-		Program.Wait(0.1f);
+		SlowFrame(5);
 		Assert.Equal(winScene, Application.loadedLevelName);
-		Assert.Contains("ad: AdMob interstitial", console.ToString());
-		Assert.Equal(0, PlayerPrefs.GetInt("High Score", -1));
+		Assert.Equal(1, Ads());
+		Assert.Equal(5, PlayerPrefs.GetInt("High Score", -1));
 		for (int other = 0; other < Keys.Length; other++)
 			Assert.Equal(other == mode ? 2 : -1, PlayerPrefs.GetInt(Keys[other], -1));
 	}
@@ -82,9 +98,9 @@ public class GameTests : IDisposable
 		Program.Wait(60.9f);
 		Assert.Equal(level, Application.loadedLevelName);
 
-		Program.Wait(0.2f);
+		SlowFrame(10);
 		Assert.Equal(gameOverScene, Application.loadedLevelName);
-		Assert.Contains("ad: AdMob interstitial", console.ToString());
+		Assert.Equal(1, Ads());
 	}
 
 	[Fact]
